@@ -5,7 +5,7 @@ using System.IO;
 
 namespace Language
 {
-    class Language
+    public class Language
     {      
           public Dictionary<string,string> dictionary = new Dictionary<string,string>();
         
@@ -28,9 +28,9 @@ namespace Language
         /// <returns></returns>
         public bool LoadDefaultLanguage(string AppPath)
         {
-            string ldl = AppPath + "\\language.xml";
-            string languagesPath = AppPath + "\\languages";
-            string engLang = languagesPath + "\\English.xml";
+            string ldl = Path.Combine(AppPath, "language.xml");
+            string languagesPath = Path.Combine(AppPath, "languages");
+            string engLang = Path.Combine(languagesPath, "English.xml");
             
             DefaultLanguagePath = String.Empty;
             LanguagesFolder = String.Empty;
@@ -55,7 +55,7 @@ namespace Language
 
         public bool SelectLanguage(string name)
         {
-            string lang = LanguagesFolder + "\\" + name + ".xml";
+            string lang = Path.Combine(LanguagesFolder, name + ".xml");
             if (File.Exists(lang))
             {
                 SelectedLanguage = name;
