@@ -93,9 +93,9 @@ namespace Language.Tests
         public void SaveNew_AddsKeyToDefault()
         {
             Language language = Open("Slovenian");
-            language.SaveNew("Help", "Help");
+            language.SaveNew("Help", "Contents");
             language.LoadLanguage();
-            Assert.Equal("Help", language.GetWord("Help"));
+            Assert.Equal("Contents", language.GetWord("Help"));
         }
     }
 }
