@@ -28,21 +28,21 @@ namespace Language
         /// <returns></returns>
         public bool LoadDefaultLanguage(string AppPath)
         {
-            string ldl = Path.Combine(AppPath, "language.xml");
+            string defaultLang = Path.Combine(AppPath, "language.xml");
             string languagesPath = Path.Combine(AppPath, "languages");
             string engLang = Path.Combine(languagesPath, "English.xml");
             
             DefaultLanguagePath = String.Empty;
             LanguagesFolder = String.Empty;
             
-            if (File.Exists(ldl))
+            if (File.Exists(defaultLang))
             {
-                DefaultLanguagePath = ldl;
+                DefaultLanguagePath = defaultLang;
             }
             else if (File.Exists(engLang))
             {
-                File.Copy(engLang, ldl, true);
-                DefaultLanguagePath = ldl;
+                File.Copy(engLang, defaultLang, true);
+                DefaultLanguagePath = defaultLang;
             }
             if (DefaultLanguagePath != String.Empty)
             {                
