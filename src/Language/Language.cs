@@ -69,7 +69,6 @@ namespace Language
         public void SaveNew(string Kljuc, string Vrednost)
         {
             DataSet def = new DataSet();
-            DataTable defDT = new DataTable();
 
             def.ReadXml(DefaultLanguagePath);            
             
